@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ProjectileDestroier : MonoBehaviour
+{
+    
+
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        Destroy(collision.gameObject);
+    }
+}

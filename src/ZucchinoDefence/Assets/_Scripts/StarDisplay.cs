@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StarDisplay : MonoBehaviour
+{
+    private int stars = 100;
+    private bool refreshText = true;
+    DifficultySetter difficulitySetter;
+
+    Text starText;
+    // Start is called before the first frame update
+    void Start()
+    {
+        difficulitySetter = FindObjectOfType<DifficultySetter>();
+        stars = difficulitySetter.GetStars();
+
+        starText = GetComponent<Text>();
+        UpdateDisplay();
+    }
+
+    public int GetStars()
+    {
+        return stars;
+    }
+
+    public void IncreaseStars(int amount)
+    {
+        if(refreshText)
+        {
+            stars += amount;
+            UpdateDisplay();
+        }
+        
+    }
+
+    public void DescreaseStars(int amount)
+    {
+        if(amount <= stars && refreshText)
+        {
+            stars -= amount;
+            UpdateDisplay();
+        }
+    }
+
+    private void UpdateDisplay()
+    {
+        if(refreshText)
+        {
+            if (stars >= 9999)
+            {
+                stars = 9999;
+            }
+
+            starText.text = stars.ToString();
+        }
+    }
+
+    public void ChangeDisplayStatus()
+    {
+        refreshText = false;
+    }
+}
