@@ -54,11 +54,14 @@ public static class Game
             case "slide":
                 Object.FindObjectsOfType<Slider>().Where(s => s.gameObject.name == words[1]).ToList().ForEach(s => s.value = Number(words[2]));
                 break;
+            case "click":
+                Engine.Click(new Vector2(Number(words[1]), Number(words[2])));
+                break;
             case "show":
                 Show();
                 return;
             default:
-                Console.WriteLine("commands: wait SECONDS, press BUTTON, slide SLIDER VALUE, show");
+                Console.WriteLine("commands: wait SECONDS, press BUTTON, slide SLIDER VALUE, click X Y, show");
                 return;
         }
         Engine.Frame(Step);
@@ -139,7 +142,92 @@ public static class Game
         MakeButton("Defaults", options.SetDefault);
     }
 
+    private static void Box(GameObject obj, float width, float height) => Add<Collider2D>(obj).size = new Vector2(width, height);
+
+    private static AnimationClip Clip(string condition, float length, params (float time, string function, float parameter)[] events)
+    {
+        return new AnimationClip
+        {
+            condition = condition,
+            length = length,
+            events = events.Select(e => new AnimationEvent { time = e.time, functionName = e.function, floatParameter = e.parameter, intParameter = (int)e.parameter }).ToArray(),
+        };
+    }
+
+    private static GameObject MakeDefender(string name, int cost, GameObject prefabs, params AnimationClip[] clips)
+    {
+        var defender = Make(name, 0f, 0f, prefabs);
+        Add<Defender>(defender, ("starCost", cost));
+        Add<Health>(defender);
+        Box(defender, 0.8f, 0.8f);
+        Add<Animator>(defender).clips = clips;
+        return defender;
+    }
+
+    private static GameObject MakeAttacker<T>(string name, float speed, GameObject prefabs, GameObject deathEffect, params AnimationClip[] clips) where T : Component, new()
+    {
+        var attacker = Make(name, 0f, 0f, prefabs);
+        Add<AttackerSelfDestroier>(attacker);
+        var body = Make(name, 0f, 0f, attacker);
+        body.tag = "Attacker";
+        Add<Attacker>(body);
+        Add<T>(body);
+        Add<Health>(body, ("deathVFX", deathEffect));
+        Box(body, 0.6f, 0.6f);
+        var attack = Clip("IsAttacking", 1f, (0f, "SetMovementSpeed", 0f), (0.5f, "StrikeCurrTarget", 25f));
+        Add<Animator>(body).clips = clips.Append(attack).Append(Clip(null, 1f, (0f, "SetMovementSpeed", speed))).ToArray();
+        return attacker;
+    }
+
+    private static void MakeDefenderButton(float x, GameObject defender)
+    {
+        var button = Make(defender.name + " Button", x, 6.4f);
+        Add<DefenderButton>(button, ("defenderPrefab", defender.GetComponent<Defender>()));
+        Add<SpriteRenderer>(button).color = new Color32(58, 58, 58, 255);
+        Box(button, 0.8f, 0.8f);
+    }
+
+    private static GameObject MakeLabel(string name, string text)
+    {
+        var label = Make(name, 5f, 3f);
+        Add<Text>(label).text = text;
+        MakeButton("Menu", () => Object.FindObjectOfType<LevelController>().LoadHomepage(), label);
+        return label;
+    }
+
     private static void Level()
     {
+        Add<Camera>(Make("Main Camera"));
+        var prefabs = Make("Prefabs");
+        prefabs.SetActive(false);
+        var zucchini = Make("Zucchini", 0f, 0f, prefabs);
+        Add<Projectile>(zucchini);
+        Box(zucchini, 0.2f, 0.2f);
+        var shooter = MakeDefender("Zucchini Shooter", 20, prefabs, Clip(null, 1f), Clip("IsAttacking", 1f, (0.5f, "Fire", 0f)));
+        Add<Shooter>(shooter, ("zucchini", zucchini), ("gun", Make("Gun", 0.3f, 0.1f, shooter)));
+        var starMaker = MakeDefender("Star Maker", 30, prefabs, Clip(null, 2f, (1f, "AddStars", 10f)));
+        var graveStone = MakeDefender("Gravestone", 60, prefabs);
+        graveStone.tag = "GraveStone";
+        var deathEffect = Make("Death Effect", 0f, 0f, prefabs);
+        var lizard = MakeAttacker<Lizard>("Lizard", 1f, prefabs, deathEffect);
+        var fox = MakeAttacker<Fox>("Fox", 1.5f, prefabs, deathEffect, Clip("ShouldJump", 1f, (0f, "SetMovementSpeed", 2f), (0.98f, "ChangeJumpingStatus", 0f)));
+        var field = Make("Field", 5f, 3f);
+        Add<DefenderSpawner>(field);
+        Box(field, 9f, 5f);
+        MakeDefenderButton(1f, shooter);
+        MakeDefenderButton(2f, starMaker);
+        MakeDefenderButton(3f, graveStone);
+        Add<StarDisplay>(Make("Stars", 5f, 6.4f)).gameObject.AddComponent<Text>();
+        Add<LivesDisplay>(Make("Lives", 7f, 6.4f)).gameObject.AddComponent<Text>();
+        Add<GameTimer>(Make("Level Timer", 9f, 6.4f)).gameObject.AddComponent<Slider>();
+        var controller = Make("Level Controller");
+        Add<AudioSource>(controller);
+        Add<LevelController>(controller, ("winLabel", MakeLabel("Win Label", "You win!")), ("loseLabel", MakeLabel("Lose Label", "You lose!")));
+        for (int lane = 1; lane <= 5; lane++)
+        {
+            Add<AttackerSpawner>(Make("Attacker Spawner", 10.3f, lane), ("attackerPrefabs", new[] { lizard, fox }));
+        }
+        Box(Add<DamageCollider>(Make("Damage Collider", -0.5f, 3f)).gameObject, 0.4f, 6f);
+        Box(Add<ProjectileDestroier>(Make("Projectile Destroier", 11.5f, 3f)).gameObject, 1f, 6f);
     }
 }

@@ -122,7 +122,8 @@ public class MonoBehaviour : Component
     internal void Send(string message, params object[] args)
     {
         var method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        if (method?.Invoke(this, args) is IEnumerator routine)
+        var parameters = method?.GetParameters().Select(p => args.First(p.ParameterType.IsInstanceOfType)).ToArray();
+        if (method?.Invoke(this, parameters) is IEnumerator routine)
         {
             StartCoroutine(routine);
         }

@@ -1,5 +1,7 @@
 // Stands in for the Unity engine: its value types, attributes and built-in components, as far as the game's scripts use them.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine;
 
@@ -85,13 +87,75 @@ public class AudioSource : Component
 
 public class Animator : Component
 {
-    public void SetBool(string name, bool value)
+    public AnimationClip[] clips = { };
+    private Dictionary<string, bool> bools = new Dictionary<string, bool>();
+    private AnimationClip playing;
+    private float clipTime;
+
+    public void SetBool(string name, bool value) => bools[name] = value;
+
+    internal override Component Clone()
     {
+        var copy = (Animator)base.Clone();
+        copy.bools = new Dictionary<string, bool>(bools);
+        return copy;
     }
+
+    internal void Advance(float deltaTime)
+    {
+        var clip = clips.FirstOrDefault(c => c.condition != null && bools.GetValueOrDefault(c.condition)) ?? clips.FirstOrDefault(c => c.condition == null);
+        if (clip != playing)
+        {
+            playing = clip;
+            clipTime = 0f;
+        }
+        if (clip == null)
+        {
+            return;
+        }
+        var from = clipTime;
+        clipTime += deltaTime;
+        Fire(clip.events.Where(e => e.time >= from && e.time < clipTime));
+        if (clipTime >= clip.length)
+        {
+            clipTime -= clip.length;
+            Fire(clip.events.Where(e => e.time < clipTime));
+        }
+    }
+
+    private void Fire(IEnumerable<AnimationEvent> events)
+    {
+        foreach (var e in events.ToList())
+        {
+            gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(b => b.Send(e.functionName, e.intParameter, e.floatParameter));
+        }
+    }
+}
+
+public class AnimationClip
+{
+    public string condition;
+    public float length;
+    public AnimationEvent[] events;
+}
+
+public class AnimationEvent
+{
+    public float time;
+    public string functionName;
+    public float floatParameter;
+    public int intParameter;
 }
 
 public class Collider2D : Component
 {
+    public Vector2 size;
+
+    internal bool Overlaps(Vector3 center, Vector2 otherSize)
+    {
+        var position = transform.position;
+        return Math.Abs(center.x - position.x) * 2 < size.x + otherSize.x && Math.Abs(center.y - position.y) * 2 < size.y + otherSize.y;
+    }
 }
 
 public class SpriteRenderer : Component
