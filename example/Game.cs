@@ -61,7 +61,6 @@ public static class Game
                 Show();
                 return;
             default:
-                Console.WriteLine("commands: wait SECONDS, press BUTTON, slide SLIDER VALUE, click X Y, show");
                 return;
         }
         Engine.Frame(Step);

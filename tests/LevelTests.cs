@@ -14,6 +14,7 @@ public class LevelTests
     {
         Game.Wait(3f);
         Game.Run("press Options");
+        Game.Run("slide Volume 0.8");
         Game.Run("slide Difficulty " + difficulty);
         Game.Run("press Back");
         Game.Run("press Start");

@@ -65,7 +65,7 @@ public class Object
 
 public class GameObject : Object
 {
-    internal readonly List<Component> components = new List<Component>();
+    internal readonly List<Component> components = new();
     internal bool destroyed, kept;
     public string name;
     public string tag = "Untagged";
@@ -85,6 +85,8 @@ public class GameObject : Object
     public void SetActive(bool value) => activeSelf = value;
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
     public bool CompareTag(string tag) => this.tag == tag;
+
+    internal void SendMessage(string methodName, params object[] args) => components.OfType<MonoBehaviour>().ToList().ForEach(b => b.Send(methodName, args));
 
     public T AddComponent<T>() where T : Component, new()
     {
@@ -132,7 +134,7 @@ public class MonoBehaviour : Component
 
 public class Transform : Component
 {
-    internal readonly List<Transform> children = new List<Transform>();
+    internal readonly List<Transform> children = new();
     internal Vector3 localPosition;
     private Transform parentTransform;
 

@@ -88,7 +88,7 @@ public class AudioSource : Component
 public class Animator : Component
 {
     public AnimationClip[] clips = { };
-    private Dictionary<string, bool> bools = new Dictionary<string, bool>();
+    private Dictionary<string, bool> bools = new();
     private AnimationClip playing;
     private float clipTime;
 
@@ -127,7 +127,7 @@ public class Animator : Component
     {
         foreach (var e in events.ToList())
         {
-            gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(b => b.Send(e.functionName, e.intParameter, e.floatParameter));
+            gameObject.SendMessage(e.functionName, e.intParameter, e.floatParameter);
         }
     }
 }
