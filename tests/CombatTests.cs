@@ -91,6 +91,10 @@ public class CombatTests
         var deathEffectSeen = false;
         for (int i = 0; i < 1200; i++)
         {
+            if (i == 500)
+            {
+                Array.ForEach(new[] { 100f, 100f }, Object.FindObjectOfType<Attacker>().GetComponent<Health>().DealDamage);
+            }
             Engine.Frame(Game.Step);
             Assert.DoesNotContain(Object.FindObjectsOfType<Projectile>(), p => p.transform.position.y < 2.5f || p.transform.position.x > 11f);
             Assert.Equal(Object.FindObjectsOfType<Attacker>().Length, counted.GetValue(Object.FindObjectOfType<GameTimer>()));

@@ -7,6 +7,7 @@ public class Health : MonoBehaviour
 
     public void DealDamage(float damage)
     {
+        if (health <= 0) { return; }
         health -= damage;
 
         if(health <= 0)
