@@ -16,6 +16,6 @@ public class Defender : MonoBehaviour
 
     public void SpendStars()
     {
-        FindObjectOfType<StarDisplay>().DescreaseStars(starCost);
+        FindObjectOfType<StarDisplay>().DecreaseStars(starCost);
     }
 }

@@ -19,7 +19,7 @@ public class DefenderSpawner : MonoBehaviour
             if (starDisplay.GetStars() >= defender.GetStarCost())
             {
                 SpawnDefender(GetSquareClicked());
-                starDisplay.DescreaseStars(defender.GetStarCost());
+                starDisplay.DecreaseStars(defender.GetStarCost());
             }
         }
     }

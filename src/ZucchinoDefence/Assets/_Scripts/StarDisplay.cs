@@ -33,7 +33,7 @@ public class StarDisplay : MonoBehaviour
         
     }
 
-    public void DescreaseStars(int amount)
+    public void DecreaseStars(int amount)
     {
         if(amount <= stars && refreshText)
         {
