@@ -7,34 +7,34 @@ public class DifficultySetter : MonoBehaviour
     private const float MINIMUM_WAIT_TIME_EACH_SPAWN  = 3f;
     private const float MAXIMUM_WAIT_TIME_EACH_SPAWN = 6f;
 
-    private float difficulity = 0.5f;
+    private float difficulty = 0.5f;
     // Start is called before the first frame update
     void Start()
     {
         DontDestroyOnLoad(this);
     }
 
-    public void SetDifficulity(float newDifficulity)
+    public void SetDifficulty(float newDifficulty)
     {
-        difficulity = newDifficulity;
+        difficulty = newDifficulty;
     }
 
     public float GetMaximumWaitTimeBeforeSpawn()
     {
-        return MAXIMUM_WAIT_TIME_BEFORE_SPAWN - difficulity * 2;
+        return MAXIMUM_WAIT_TIME_BEFORE_SPAWN - difficulty * 2;
     }
     public float GetMinimumWaitTimeEachSpawn()
     {
-        return MINIMUM_WAIT_TIME_EACH_SPAWN - difficulity * 2;
+        return MINIMUM_WAIT_TIME_EACH_SPAWN - difficulty * 2;
     }
     public float GetMaximumWaitTimeEachSpawn()
     {
-        return MAXIMUM_WAIT_TIME_EACH_SPAWN - difficulity * 3;
+        return MAXIMUM_WAIT_TIME_EACH_SPAWN - difficulty * 3;
     }
 
     public int GetStars()
     {
-        int lessStars = (int)((difficulity - 0.5f) * 100);
+        int lessStars = (int)((difficulty - 0.5f) * 100);
 
         return DEFAULT_START_STAR - lessStars;
     }

@@ -34,13 +34,13 @@ public class OptionsController : MonoBehaviour
             Debug.Log("No music player found");
         }
 
-        //Sets difficulity
-        var difficulitySetter = FindObjectOfType<DifficultySetter>();
+        //Sets difficulty
+        var difficultySetter = FindObjectOfType<DifficultySetter>();
 
-        if(difficulitySetter)
+        if(difficultySetter)
         {
 
-            difficulitySetter.SetDifficulity(difficulitySlider.value);
+            difficultySetter.SetDifficulty(difficulitySlider.value);
             PlayerPrefsController.SetDifficulty(difficulitySlider.value);
 
         } else

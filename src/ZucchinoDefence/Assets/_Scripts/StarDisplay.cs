@@ -5,14 +5,14 @@ public class StarDisplay : MonoBehaviour
 {
     private int stars = 100;
     private bool refreshText = true;
-    DifficultySetter difficulitySetter;
+    DifficultySetter difficultySetter;
 
     Text starText;
     // Start is called before the first frame update
     void Start()
     {
-        difficulitySetter = FindObjectOfType<DifficultySetter>();
-        stars = difficulitySetter.GetStars();
+        difficultySetter = FindObjectOfType<DifficultySetter>();
+        stars = difficultySetter.GetStars();
 
         starText = GetComponent<Text>();
         UpdateDisplay();
